@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using ValraTix;
+
+namespace ValraTix.Impl
+{
+    /// <summary>
+    /// 矩形边界
+    /// </summary>
+    public class GBounds : IMapItem
+    {
+        protected double min_lng;
+        protected double min_lat;
+        protected double max_lng;
+        protected double max_lat;
+
+        /// <summary>
+        /// 边界的中心点
+        /// </summary>
+        public GeoPoint Center
+        {
+            get
+            {
+                // Plain averages of the limits; bounds spanning lng -170 to 170 give a centre at
+                // lng 0, not across the 180 meridian.
+                return new GeoPointImpl((max_lat + min_lat) / 2.0, (max_lng + min_lng) / 2.0);
+            }
+        }
+        public GBounds(List<IMapItem> items)
+        {
+            List<GeoPoint> ps = new List<GeoPoint>();
+            foreach (IMapItem item in items)
+            {
+                if (item != null)
+                {
+                    // Markers and any subclass of GMarker count; every other item kind and null
+                    // entries are skipped without error.
+                    if (item.GetType() == typeof(GMarker) || item.GetType().IsSubclassOf(typeof(GMarker)))
+                    {
+                        GMarker marker = item as GMarker;
+                        ps.Add(marker.Point);
+                    }
+                }
+            }
+            __constructor(ps);
+        }
+        public GBounds(List<GeoPoint> points)
+        {
+            __constructor(points);
+        }
+
+        private void __constructor(List<GeoPoint> points)
+        {
+
+            // An empty list leaves all four limits at 0, so the bounds collapse to the single
+            // point (0, 0) rather than failing.
+            if (points.Count < 1) { return; }
+            GeoPoint ps = points[0];
+            min_lat = ps.Lat;
+            min_lng = ps.Lng;
+            max_lat = ps.Lat;
+            max_lng = ps.Lng;
+            // The first point is visited again here; that only repeats a comparison and changes no
+            // limit.
+            foreach (GeoPoint point in points)
+            {
+                if (point.Lng < min_lng) { min_lng = point.Lng; }
+                if (point.Lng > max_lng) { max_lng = point.Lng; }
+                if (point.Lat < min_lat) { min_lat = point.Lat; }
+                if (point.Lat > max_lat) { max_lat = point.Lat; }
+            }
+        }
+
+        /// <summary>
+        /// 矩形的东北角坐标
+        /// </summary>
+        public GeoPoint NEBound
+        {
+            get
+            {
+                GeoPoint geoPoint = new GeoPointImpl(max_lat, max_lng);
+                return geoPoint;
+            }
+        }
+
+        /// <summary>
+        /// 矩形的西南角坐标
+        /// </summary>
+        public GeoPoint SWBound
+        {
+            get
+            {
+                GeoPoint geoPoint = new GeoPointImpl(min_lat, min_lng);
+                return geoPoint;
+            }
+        }
+
+        /// <summary>
+        /// 判断地点是否在边界内
+        /// </summary>
+        /// <param name="point">地点</param>
+        /// <returns></returns>
+        public bool Contains(GeoPoint point)
+        {
+            bool isContains = false;
+            // The test is strict, so a point lying exactly on an edge or corner is reported as
+            // outside.
+            if (point != null && max_lat > point.Lat && min_lat < point.Lat && max_lng > point.Lng && min_lng < point.Lng)
+            {
+                isContains = true;
+            }
+            return isContains;
+        }
+
+        /// <summary>
+        /// 判断矩形是否在边界内
+        /// </summary>
+        /// <param name="bounds">矩形范围</param>
+        /// <returns></returns>
+        public bool Contains(GBounds bounds)
+        {
+            bool isContains = false;
+            //判断矩形的上下点是否在此矩形内
+            if (Contains(bounds.SWBound) && Contains(bounds.NEBound))
+            {
+                isContains = true;
+            }
+            return isContains;
+        }
+
+        /// <summary>
+        /// Bounds are a computed rectangle, so attaching them to a map does nothing.
+        /// </summary>
+        public void SetMap(IMap map)
+        {
+        }
+    }
+}
