@@ -7,47 +7,12 @@ namespace ValraTix.Impl
     /// <summary>
     /// 矩形边界
     /// </summary>
-    public class GBounds : IMapItem
+    public partial class GBounds : IMapItem
     {
         protected double min_lng;
         protected double min_lat;
         protected double max_lng;
         protected double max_lat;
-
-        /// <summary>
-        /// 边界的中心点
-        /// </summary>
-        public GeoPoint Center
-        {
-            get
-            {
-                // Plain averages of the limits; bounds spanning lng -170 to 170 give a centre at
-                // lng 0, not across the 180 meridian.
-                return new GeoPointImpl((max_lat + min_lat) / 2.0, (max_lng + min_lng) / 2.0);
-            }
-        }
-        public GBounds(List<IMapItem> items)
-        {
-            List<GeoPoint> ps = new List<GeoPoint>();
-            foreach (IMapItem item in items)
-            {
-                if (item != null)
-                {
-                    // Markers and any subclass of GMarker count; every other item kind and null
-                    // entries are skipped without error.
-                    if (item.GetType() == typeof(GMarker) || item.GetType().IsSubclassOf(typeof(GMarker)))
-                    {
-                        GMarker marker = item as GMarker;
-                        ps.Add(marker.Point);
-                    }
-                }
-            }
-            __constructor(ps);
-        }
-        public GBounds(List<GeoPoint> points)
-        {
-            __constructor(points);
-        }
 
         private void __constructor(List<GeoPoint> points)
         {
@@ -106,22 +71,6 @@ namespace ValraTix.Impl
             // The test is strict, so a point lying exactly on an edge or corner is reported as
             // outside.
             if (point != null && max_lat > point.Lat && min_lat < point.Lat && max_lng > point.Lng && min_lng < point.Lng)
-            {
-                isContains = true;
-            }
-            return isContains;
-        }
-
-        /// <summary>
-        /// 判断矩形是否在边界内
-        /// </summary>
-        /// <param name="bounds">矩形范围</param>
-        /// <returns></returns>
-        public bool Contains(GBounds bounds)
-        {
-            bool isContains = false;
-            //判断矩形的上下点是否在此矩形内
-            if (Contains(bounds.SWBound) && Contains(bounds.NEBound))
             {
                 isContains = true;
             }

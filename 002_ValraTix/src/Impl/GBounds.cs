@@ -7,7 +7,7 @@ namespace ValraTix.Impl
     /// <summary>
     /// Box around the points of markers and paths, computed on demand from the stored points.
     /// </summary>
-    public class GBounds
+    public partial class GBounds
     {
         public GBounds(List<IMapItem> items)
         {
@@ -55,6 +55,7 @@ namespace ValraTix.Impl
                         }
                     }
                 }
+                __constructor(MapPoints);
         }
 
         public GBounds(List<GeoPoint> points)
@@ -65,6 +66,7 @@ namespace ValraTix.Impl
             }
             foreach (GeoPoint point in points)
                 MapPoints.Add(point);
+            __constructor(MapPoints);
         }
 
         /// <summary>

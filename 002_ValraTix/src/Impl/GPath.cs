@@ -41,6 +41,11 @@ namespace ValraTix.Impl
             }
         }
 
+        public List<GeoPoint> GetPoints()
+        {
+            return points;
+        }
+
         public void RemovePoint(GeoPoint point)
         {
             if (point != null) { 
