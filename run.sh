@@ -28,6 +28,10 @@ case "${1:-}" in
         start_stub
         xvfb-run -a dotnet test GoogleGeoKit.slnx --no-build
         ;;
+    windows)
+        start_stub
+        mono 005_windowsComponent/bin/Debug/net48/windowsComponent.exe
+        ;;
     *)
         echo "usage: ./run.sh test|windows|web" >&2
         exit 2

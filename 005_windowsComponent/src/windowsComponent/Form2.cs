@@ -143,7 +143,7 @@ namespace windowsComponent
             }
             SearchUrlParameter parameter = new SearchUrlParameter();
             parameter.KeyProvider = new GoogleAPIKeysProvider();
-            parameter.Location = new CtpGglPlaces.Impl.GeoPointImpl(marker.Point.Lat, marker.Point.Lng);
+            parameter.Location = new GeoPointImpl(marker.Point.Lat, marker.Point.Lng);
             // The radius is in metres, matching the 500 metre label on the form.
             parameter.Radius = 500;
             parameter.Sensor = false;

@@ -3,18 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
 using CtpGgl.Interface;
-using CtpGgl.Util;
 using CtpGgl.API;
-using CtpGgl.Core;
-using CtpGgl.Impl;
-using CtpGgl.Config;
 using ValraTix.Core;
-using ValraTix.Impl.FileWritor;
 using System.Collections.Concurrent;
 using System.Xml.Serialization;
-using CtpGgl.View;
-using CtpGgl.Model;
-using CtpGgl.Config.CustomTransportMode;
 using CtpGgglMapWinUI.Cache;
 using System.Windows.Forms;
 
