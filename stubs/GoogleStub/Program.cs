@@ -138,7 +138,7 @@ namespace GoogleStub
             return new
             {
                 status = "OK",
-                result = new { name = p[1], vicinity = p[2], formatted_phone_number = p[5], formatted_address = p[2], reference = p[0] }
+                result = new { name = p[1], vicinity = p[2], formatted_phone_number = p[5], formatted_address = p[2] }
             };
         }
 

@@ -29,10 +29,5 @@ namespace CtpGglGeo.Core
         {
             return Lat.GetHashCode() * 31 + Lng.GetHashCode();
         }
-
-        public override string ToString()
-        {
-            return Lat + "," + Lng;
-        }
     }
 }
