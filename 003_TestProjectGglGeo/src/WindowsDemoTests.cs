@@ -171,6 +171,12 @@ namespace TestProjectGglGeo
             FormLog log = Application.OpenForms.OfType<FormLog>().Single();
             Assert.IsTrue(log.Visible);
             Assert.AreEqual("a line" + Environment.NewLine + Environment.NewLine, log.Controls["textLog"].Text);
+
+            log.Close();
+            Program.Logging("after closing");
+            Assert.IsFalse(log.IsDisposed);
+            Assert.IsTrue(log.Visible);
+            Assert.AreEqual("a line" + Environment.NewLine + Environment.NewLine + "after closing" + Environment.NewLine, log.Controls["textLog"].Text);
             log.Hide();
         }
 

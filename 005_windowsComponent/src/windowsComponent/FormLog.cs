@@ -5,7 +5,8 @@ using System.Windows.Forms;
 namespace windowsComponent
 {
     /// <summary>
-    /// The log window: one line for each call of Log.
+    /// The log window: one line for each call of Log. Closing it by the user only hides it,
+    /// so Program.Logging can show it again with all its lines.
     /// </summary>
     public class FormLog : Form
     {
@@ -28,6 +29,16 @@ namespace windowsComponent
         public void Log(string line)
         {
             textLog.AppendText(line + Environment.NewLine);
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                Hide();
+            }
+            base.OnFormClosing(e);
         }
     }
 }
