@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using CtpGgl.API;
 using CtpGglGeo.Const;
@@ -14,6 +15,24 @@ namespace TestProjectGglGeo
     [TestClass]
     public class GeoPlacesTests
     {
+        private CultureInfo culture;
+
+        /// <summary>
+        /// Runs each test where a comma is the decimal separator, which the requests must not use.
+        /// </summary>
+        [TestInitialize]
+        public void UseGerman()
+        {
+            culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        }
+
+        [TestCleanup]
+        public void Restore()
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
+
         [TestMethod]
         public void GeocodesAnAddressIntoPositions()
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
@@ -29,14 +30,23 @@ namespace TestProjectGglGeo
         public void RequestUrlHoldsMapMarkersPathsAndMarkerPath()
         {
             StaticGMap map = new StaticGMap { Center = new GeoPointImpl(40.7, -74), Zoom = 14, Width = 800, Height = 300,
-                MapType = ValraTix.Core.StaticMap.MapType.HYBRID, ShowMarkersPath = true, MarkersPathColor = "red", MarkersPathWeight = "2" };
+                MapType = ValraTix.Core.StaticMap.MapType.SATELITE, ShowMarkersPath = true, MarkersPathColor = "red", MarkersPathWeight = "2" };
             Linked(new GMarker { Label = "A", Color = "blue" }, map, 40.71, -74.01);
             Linked(new GMarker(), map, 40.72, -74.02);
             new GPath(new List<GeoPoint> { new GeoPointImpl(1, 2), new GeoPointImpl(3, 4) }) { Color = "green", FillColor = "white", Weight = "3" }.SetMap(map);
 
-            Assert.AreEqual(Base + "center=40.7,-74&zoom=14&size=640x300&maptype=hybrid&sensor=false"
-                + "&markers=label:A|color:blue|40.71,-74.01&markers=40.72,-74.02&path=color:green|fillcolor:white|weight:3|1,2|3,4"
-                + "&path=color:red|weight:2|40.71,-74.01|40.72,-74.02", map.GoogleRequestUrl);
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.AreEqual(Base + "center=40.7,-74&zoom=14&size=640x300&maptype=satellite&sensor=false"
+                    + "&markers=label:A|color:blue|40.71,-74.01&markers=40.72,-74.02&path=color:green|fillcolor:white|weight:3|1,2|3,4"
+                    + "&path=color:red|weight:2|40.71,-74.01|40.72,-74.02", map.GoogleRequestUrl);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
             map.Center = null;
             Assert.IsNull(map.GoogleRequestUrl);
             Assert.IsNull(map.Fetch());
@@ -48,6 +58,7 @@ namespace TestProjectGglGeo
             StaticGMap map = new StaticGMap { Width = 640, Height = 640, AutoFit = true };
             Linked(new GMarker(), map, 40.0, -74.0);
             Linked(new GMarker(), map, 40.1, -73.9);
+            new GPath(new List<GeoPoint> { new GeoPointImpl(40.02, -73.98), new GeoPointImpl(40.08, -73.92) }).SetMap(map);
 
             StringAssert.StartsWith(map.GoogleRequestUrl, Base + "center=40.05,-73.95&zoom=11&");
             map.ZoomDelta = -2;
@@ -110,20 +121,24 @@ namespace TestProjectGglGeo
             Assert.AreEqual(150, cluster.VisibleItems.Count + cluster.InvisibleItems.Count);
             Assert.IsTrue(cluster.InvisibleItems.Count > 0);
             Assert.ThrowsExactly<NotSupportedException>(() => new SimpleCluster().GetShortenUrl());
+            map.Cluster = null;
+            StringAssert.StartsWith(map.GoogleRequestUrl, Base + "center=");
         }
 
         [TestMethod]
         public void DistanceClusterMergesNearMarkersIntoNumberedMarkers()
         {
-            StaticGMap map = new StaticGMap { Center = new GeoPointImpl(40.7, -74), Zoom = 14, Width = 640, Height = 640 };
+            StaticGMap map = new StaticGMap { Center = new GeoPointImpl(40.7, -74), Zoom = 14, Width = 640, Height = 640, ShowMarkersPath = true };
             DistanceCluster cluster = new DistanceCluster(20);
             map.Cluster = cluster;
             Linked(new GMarker { Label = "F" }, map, 40.71, -74.05);
             Linked(new GMarker { Label = "A" }, map, 40.7, -74);
             Linked(new GMarker { Label = "B" }, map, 40.7002, -74.0002);
+            Linked(new GMarkerPlus { Label = "P" }, map, 40.69, -73.95);
 
             Assert.AreEqual(Base + "center=40.7,-74&zoom=14&size=640x640&sensor=false"
-                + "&markers=label:F|40.71,-74.05&markers=label:2|color:blue|40.7001,-74.0001", map.GoogleRequestUrl);
+                + "&markers=label:F|40.71,-74.05&markers=label:2|color:blue|40.7001,-74.0001&markers=label:P|40.69,-73.95"
+                + "&path=40.71,-74.05|40.7001,-74.0001|40.69,-73.95", map.GoogleRequestUrl);
             Assert.ThrowsExactly<NotSupportedException>(() => cluster.VisibleItems);
         }
 
@@ -181,7 +196,7 @@ namespace TestProjectGglGeo
             Assert.IsTrue(bounds.Contains(new GeoPointImpl(0, 25)));
             Assert.IsFalse(bounds.Contains(new GeoPointImpl(10, 25)));
             Assert.IsFalse(bounds.Contains((GeoPoint)null));
-            Assert.IsTrue(bounds.Contains(new GBounds(new List<GeoPoint> { new GeoPointImpl(0, 100) })));
+            Assert.IsFalse(bounds.Contains(new GBounds(new List<GeoPoint> { new GeoPointImpl(0, 100) })));
             Assert.IsFalse(bounds.Contains(new GBounds(new List<GeoPoint> { new GeoPointImpl(11, 30) })));
 
             GBounds single = new GBounds(new List<IMapItem> { a });

@@ -70,8 +70,7 @@ namespace ValraTix.Impl
         }
 
         /// <summary>
-        /// Only latitude is compared; longitude is ignored, so a view narrower than the points
-        /// still counts as containing them.
+        /// True when every point of the given bounds lies within this box, edges included.
         /// </summary>
         public bool Contains(GBounds bounds)
         {
@@ -87,7 +86,7 @@ namespace ValraTix.Impl
                 GeoPoint n = farPoints[1];
                 foreach (GeoPoint point in points)
                 {
-                    if (point.Lat > n.Lat || point.Lat < s.Lat)
+                    if (point.Lat > n.Lat || point.Lat < s.Lat || point.Lng > n.Lng || point.Lng < s.Lng)
                     {
                         return false;
                     }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Globalization;
 using ValraTix.Util;
 using ValraTix.Core;
 
@@ -38,11 +39,10 @@ namespace ValraTix.Impl
                 param.Add("size:" + Size);
             if (!string.IsNullOrEmpty(Color))
                 param.Add("color:" + Color);
-            // Style parts are written before the point; with no Point the whole value is null and
-            // the query gets "markers=".
+            // Style parts are written before the point; with no Point the whole value is null.
             if (Point == null)
                 return null;
-            param.Add(Point.Lat + "," + Point.Lng);
+            param.Add(Point.Lat.ToString(CultureInfo.InvariantCulture) + "," + Point.Lng.ToString(CultureInfo.InvariantCulture));
             for (int i = 0; i < param.Count; i++)
             {
                 b.Append(param[i]);
@@ -54,13 +54,13 @@ namespace ValraTix.Impl
 
         /// <summary>
         /// Pixel from the image's top-left corner, based on the map's current Center and Zoom; null
-        /// when the marker is not linked to a StaticGMap.
+        /// when the marker has no Point or is not linked to a StaticGMap.
         /// </summary>
         public PixelXY PixelXY
         {
             get
             {
-                if(MapRef != null){
+                if(MapRef != null && Point != null){
                     if (MapRef.GetType() == typeof(StaticGMap) || MapRef.GetType().IsSubclassOf(typeof(StaticGMap)))
                     {
                         StaticGMap map = (StaticGMap)MapRef;

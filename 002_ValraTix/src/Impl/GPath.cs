@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Globalization;
 
 namespace ValraTix.Impl
 {
@@ -49,9 +50,8 @@ namespace ValraTix.Impl
         public void RemovePoint(GeoPoint point)
         {
             if (point != null) { 
-                // SingleOrDefault throws if more than one stored point equals the argument, which
-                // can happen with lists passed to the constructor.
-                GeoPoint p = points.SingleOrDefault(delegate(GeoPoint x) { return point.Equals(x); });
+                // Lists passed to the constructor may hold equal points; the first one is removed.
+                GeoPoint p = points.FirstOrDefault(delegate(GeoPoint x) { return point.Equals(x); });
                 if (p != null)
                     points.Remove(p);
             }
@@ -69,7 +69,7 @@ namespace ValraTix.Impl
                 param.Add("weight:" + Weight);
             foreach (GeoPoint p in points)
             {
-                param.Add(p.Lat + "," + p.Lng);
+                param.Add(p.Lat.ToString(CultureInfo.InvariantCulture) + "," + p.Lng.ToString(CultureInfo.InvariantCulture));
             }
             for (int i = 0; i < param.Count; i++)
             {

@@ -5,6 +5,7 @@ using System.Text;
 using System.Net;
 using System.Web;
 using System.IO;
+using System.Globalization;
 using ValraTix.Util;
 using ValraTix.Impl;
 
@@ -71,9 +72,9 @@ namespace ValraTix.Impl
             get { return _cluster; }
             set {
                 _cluster = value;
-                // Setting a cluster links it back to this map; assigning null throws here because
-                // the back-link is written through the new value.
-                _cluster.Map = this;
+                // Setting a cluster links it back to this map; null clears it.
+                if (_cluster != null)
+                    _cluster.Map = this;
             }
         }
 
@@ -153,7 +154,7 @@ namespace ValraTix.Impl
             List<string> paramList = new List<string>();
 
             if (Center != null)
-                paramList.Add("center=" + string.Format("{0},{1}", Center.Lat, Center.Lng));
+                paramList.Add("center=" + string.Format(CultureInfo.InvariantCulture, "{0},{1}", Center.Lat, Center.Lng));
             else
                 return null;
             paramList.Add("zoom=" + Zoom);
@@ -175,9 +176,13 @@ namespace ValraTix.Impl
                     {
                         GMarker marker = item as GMarker;
                         // Marker points are collected in list order so the optional connecting
-                        // path follows the order the items were added.
-                        pathPoints.Add(marker.Point);
-                        paramList.Add("markers=" + marker.GetUrl());
+                        // path follows the order the items were added; a marker without a Point
+                        // is left out.
+                        if (marker.Point != null)
+                        {
+                            pathPoints.Add(marker.Point);
+                            paramList.Add("markers=" + marker.GetUrl());
+                        }
                     }
                     else if (item.GetType() == typeof(GPath))
                     {

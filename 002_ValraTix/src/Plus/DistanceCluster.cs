@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Globalization;
 using ValraTix.Impl;
 using ValraTix.Util;
 
@@ -51,8 +52,8 @@ namespace ValraTix.Plus
             }
             foreach (IMapItem item in ((ValraTix.Impl.StaticGMap)_map).GetItems())
             {
-                // Only exact GMarker items are grouped; subclasses are left out of the request.
-                if (item.GetType() == typeof(ValraTix.Impl.GMarker))
+                // GMarker items, subclasses included, are grouped.
+                if (item.GetType() == typeof(ValraTix.Impl.GMarker) || item.GetType().IsSubclassOf(typeof(ValraTix.Impl.GMarker)))
                 {
                     ValraTix.Impl.GMarker GMarker = (ValraTix.Impl.GMarker)item;                   
                 
@@ -104,7 +105,7 @@ namespace ValraTix.Plus
                      List<string> paramList = new List<string>();
 
                      if (map.Center != null)
-                         paramList.Add("center=" + string.Format("{0},{1}", map.Center.Lat, map.Center.Lng));
+                         paramList.Add("center=" + string.Format(CultureInfo.InvariantCulture, "{0},{1}", map.Center.Lat, map.Center.Lng));
                      else
                          return null;
                      paramList.Add("zoom=" + map.Zoom);
@@ -150,10 +151,11 @@ namespace ValraTix.Plus
                                   marker = (ValraTix.Impl.GMarker)bound.GMarkers[0];
                               }
                               paramList.Add("markers=" + marker.GetUrl());
+                              pathPoints.Add(marker.Point);
                          }
                          i++;
                      }
-                     // pathPoints is never filled here, so this path has only style options.
+                     // The markers path joins the markers as sent, merged ones at their centers.
                      if (map.ShowMarkersPath)
                      {
                          ValraTix.Impl.GPath path = new ValraTix.Impl.GPath(pathPoints);

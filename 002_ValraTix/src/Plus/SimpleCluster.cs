@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Globalization;
 using ValraTix.Impl;
 using ValraTix.Util;
 
@@ -45,11 +46,11 @@ namespace ValraTix.Plus
                     if (Map.Center != null)
                     {
                         // With AutoFit, center and zoom are left out so the service sizes the view
-                        // to the items, but Center must still be non-null.
+                        // to the items; only without AutoFit is a Center needed.
                         if (!map.AutoFit)
-                            paramList.Add("center=" + string.Format("{0},{1}", Map.Center.Lat, Map.Center.Lng));
+                            paramList.Add("center=" + string.Format(CultureInfo.InvariantCulture, "{0},{1}", Map.Center.Lat, Map.Center.Lng));
                     }
-                    else
+                    else if (!map.AutoFit)
                         return null;
                     if (!map.AutoFit)
                         paramList.Add("zoom=" + Map.Zoom);

@@ -83,12 +83,12 @@ namespace ValraTix.Util
         }
 
         /// <summary>
-        /// Plain average of marker coordinates. It divides by the count of all items, paths and
-        /// nulls included, so those pull the result toward 0,0; an empty list gives NaN.
+        /// Plain average of marker coordinates; paths and nulls are skipped. A list without
+        /// markers gives NaN.
         /// </summary>
         public static GeoPoint CalculateCenterFromMapItem(List<IMapItem> items)
         {
-            int count = items.Count;
+            int count = 0;
             double lat = 0;
             double lng = 0;
             foreach(IMapItem item in items)
@@ -100,6 +100,7 @@ namespace ValraTix.Util
                         GMarker marker = item as GMarker;
                         lat += marker.Point.Lat;
                         lng += marker.Point.Lng;
+                        count++;
                     }
                 }
             }

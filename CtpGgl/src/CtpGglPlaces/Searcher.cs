@@ -1,3 +1,4 @@
+using System.Globalization;
 using CtpGgl.API;
 using CtpGglPlaces.Core;
 using CtpGglPlaces.Impl;
@@ -15,7 +16,7 @@ namespace CtpGglPlaces
         public static PlacesResult GetPlaces(SearchUrlParameter parameter, string output)
         {
             return JsonService.Get<PlacesResult>(GOOGLE_PLACES_SEARCH_URL + output
-                + "?location=" + parameter.Location.Lat + "," + parameter.Location.Lng
+                + "?location=" + parameter.Location.Lat.ToString(CultureInfo.InvariantCulture) + "," + parameter.Location.Lng.ToString(CultureInfo.InvariantCulture)
                 + "&radius=" + parameter.Radius + Common(parameter.Sensor, parameter.KeyProvider.GetKey()));
         }
 

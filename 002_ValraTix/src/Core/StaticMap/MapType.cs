@@ -6,7 +6,7 @@ namespace ValraTix.Core.StaticMap
     public class MapType
     {
         public const string ROADMAP = "roadmap";
-        public const string SATELITE = "satelite";
+        public const string SATELITE = "satellite";
         public const string TERAIN = "terrain";
         public const string HYBRID = "hybrid";
     }

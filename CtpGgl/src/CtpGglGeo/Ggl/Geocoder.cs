@@ -1,3 +1,4 @@
+using System.Globalization;
 using CtpGgl.API;
 using CtpGglGeo.Core;
 
@@ -22,7 +23,7 @@ namespace CtpGglGeo.Ggl
             }
             string query = info.Address != null
                 ? "address=" + info.Address
-                : "latlng=" + info.LatLng.Lat + "," + info.LatLng.Lng;
+                : "latlng=" + info.LatLng.Lat.ToString(CultureInfo.InvariantCulture) + "," + info.LatLng.Lng.ToString(CultureInfo.InvariantCulture);
             return JsonService.Get<GeoResult>(GOOGLE_GEOCODE_URL + "?" + query + "&sensor=false");
         }
     }
