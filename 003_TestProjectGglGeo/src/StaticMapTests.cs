@@ -161,6 +161,9 @@ namespace TestProjectGglGeo
             Assert.AreEqual(new PixelXY(200, 200), south.PixelXY);
             Assert.AreEqual(100, GeoUtil.CalculateDistance(centre.Point, east.Point, map));
             Assert.AreEqual(east.PixelXY, GeoUtil.CalculateRelativePixelXY(east.Point, map));
+            GMarkerDelta shifted = new GMarkerDelta { Point = new GeoPointImpl(40.7, -74), DeltaPixelX = 100 };
+            shifted.SetMap(map);
+            Assert.AreEqual(east.PixelXY, ((GMarker)shifted).PixelXY);
 
             GeoPoint clicked = GeoUtil.CalculateGeoPointFromXY(map, 14, new PixelXY(300, 150));
             Assert.AreEqual(east.Point.Lng, clicked.Lng, 1e-6);

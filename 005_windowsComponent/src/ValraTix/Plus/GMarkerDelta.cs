@@ -22,17 +22,18 @@ namespace ValraTix.Plus
 
         /// <summary>
         /// The deltas shift the stored point once per call, so calling twice moves it twice; X
-        /// adjusts latitude and Y adjusts longitude.
+        /// adjusts longitude and Y adjusts latitude.
         /// </summary>
         public new void SetMap(IMap map)
         {
             base.SetMap(map);
-            Point.Lat = GeoUtil.adjustLatByPixel(Point.Lat, DeltaPixelX, map.Zoom);
-            Point.Lng = GeoUtil.adjustLngByPixel(Point.Lng, DeltaPixelY, map.Zoom);
+            Point.Lat = GeoUtil.adjustLatByPixel(Point.Lat, DeltaPixelY, map.Zoom);
+            Point.Lng = GeoUtil.adjustLngByPixel(Point.Lng, DeltaPixelX, map.Zoom);
         }
 
         /// <summary>
-        /// Each read adds the deltas to the base value again, so two reads move the pixel twice.
+        /// base.PixelXY is built anew on each read, so the deltas added here are not kept: every read
+        /// gives the same base pixel, which SetMap has already moved by the deltas.
         /// </summary>
         public new Core.PixelXY PixelXY
         {

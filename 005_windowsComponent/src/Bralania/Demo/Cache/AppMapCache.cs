@@ -23,8 +23,8 @@ namespace Bralania.Demo.Cache
         private static readonly object padlock = new object();
 
         /// <summary>
-        /// Static, so every caller shares one store, and Clean swaps it out without disposing the
-        /// old images.
+        /// Static, so every caller shares one store; Clean disposes the held copies and swaps it
+        /// out.
         /// </summary>
         private static Dictionary<String, Image> caches = new Dictionary<string, Image>();
         AppMapCache(){ }
@@ -47,6 +47,8 @@ namespace Bralania.Demo.Cache
    
         public void Clean()
         {
+            foreach (Image image in caches.Values)
+                image.Dispose();
             caches = new Dictionary<string, Image>();
         }
         public Image GetImage(String key)
