@@ -30,13 +30,13 @@ case "${1:-}" in
         ;;
     windows)
         start_stub
-        mono 005_windowsComponent/bin/Debug/net48/windowsComponent.exe
+        mono windowsComponent/bin/Debug/net48/windowsComponent.exe
         ;;
     web)
         start_stub
-        (cd 004_UnitTest/src && exec fastcgi-mono-server4 /applications=/:. /socket=tcp:127.0.0.1:9000) &
+        (cd UnitTest/src && exec fastcgi-mono-server4 /applications=/:. /socket=tcp:127.0.0.1:9000) &
         pids+=($!)
-        nginx -e stderr -p "$PWD/004_UnitTest/" -c nginx.conf &
+        nginx -e stderr -p "$PWD/UnitTest/" -c nginx.conf &
         pids+=($!)
         echo "Serving http://127.0.0.1:8080/Default.aspx; Ctrl+C stops it."
         wait
