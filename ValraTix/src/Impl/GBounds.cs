@@ -55,7 +55,7 @@ namespace ValraTix.Impl
                         }
                     }
                 }
-                __constructor(MapPoints);
+                SetLimits(MapPoints);
         }
 
         public GBounds(List<GeoPoint> points)
@@ -66,7 +66,7 @@ namespace ValraTix.Impl
             }
             foreach (GeoPoint point in points)
                 MapPoints.Add(point);
-            __constructor(MapPoints);
+            SetLimits(MapPoints);
         }
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace ValraTix.Impl
         protected double max_lng;
         protected double max_lat;
 
-        private void __constructor(List<GeoPoint> points)
+        private void SetLimits(List<GeoPoint> points)
         {
 
             // An empty list leaves all four limits at 0, so the bounds collapse to the single
