@@ -186,8 +186,8 @@ namespace ValraTix.Impl
                     }
                     else if (item.GetType() == typeof(GPath))
                     {
-                        GPath pMarker = item as GPath;
-                        paramList.Add("path=" + pMarker.GetUrl());
+                        GPath gpath = item as GPath;
+                        paramList.Add("path=" + gpath.GetUrl());
                     }
                 }
             }

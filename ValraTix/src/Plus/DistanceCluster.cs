@@ -55,15 +55,15 @@ namespace ValraTix.Plus
                 // GMarker items, subclasses included, are grouped.
                 if (item.GetType() == typeof(ValraTix.Impl.GMarker) || item.GetType().IsSubclassOf(typeof(ValraTix.Impl.GMarker)))
                 {
-                    ValraTix.Impl.GMarker GMarker = (ValraTix.Impl.GMarker)item;                   
+                    ValraTix.Impl.GMarker marker = (ValraTix.Impl.GMarker)item;                   
                 
                     GBoundsWithGmarkers bound=null;
                     // A marker joins the first group in range, not the nearest, so the result
                     // depends on item order.
                     foreach (GBoundsWithGmarkers b in bounds)
                     {
-                           int dis = GeoUtil.CalculateDistance(b.Center, GMarker.Point, _map);
-                           Console.WriteLine("distance from bound to marker:" + GMarker.Label + " is " + dis);
+                           int dis = GeoUtil.CalculateDistance(b.Center, marker.Point, _map);
+                           Console.WriteLine("distance from bound to marker:" + marker.Label + " is " + dis);
                            if (dis <= distance)
                            {
                                bound = b;
@@ -75,12 +75,12 @@ namespace ValraTix.Plus
                     if (bound == null)
                     {
                         bound = new GBoundsWithGmarkers();
-                        bound.AddMarker(GMarker);
+                        bound.AddMarker(marker);
                         bounds.Add(bound);
                     }
                     else//reuse bounds
                     {
-                        bound.AddMarker(GMarker);
+                        bound.AddMarker(marker);
                     }
                 }
             }
@@ -124,8 +124,8 @@ namespace ValraTix.Plus
                              {
                                  if (item.GetType() == typeof(ValraTix.Impl.GPath))
                                  {
-                                     ValraTix.Impl.GPath pMarker = item as ValraTix.Impl.GPath;
-                                     paramList.Add("path=" + pMarker.GetUrl());
+                                     ValraTix.Impl.GPath gpath = item as ValraTix.Impl.GPath;
+                                     paramList.Add("path=" + gpath.GetUrl());
                                  }
                              }
                          }

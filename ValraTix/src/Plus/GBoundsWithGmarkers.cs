@@ -11,10 +11,10 @@ namespace ValraTix.Plus
         
         public GBoundsWithGmarkers(List<IMapItem> markers):this()
         {
-            this.gmarker = markers;
-            if (gmarker != null && gmarker.Count > 0)
+            this.gmarkers = markers;
+            if (gmarkers != null && gmarkers.Count > 0)
             {
-                bounds = new GBounds(gmarker);
+                bounds = new GBounds(gmarkers);
             }
         }
 
@@ -25,28 +25,28 @@ namespace ValraTix.Plus
 
         public GBoundsWithGmarkers()
         {
-            // gmarker is always null at this point, so this constructor leaves bounds unset.
-            if (gmarker != null)
+            // gmarkers is always null at this point, so this constructor leaves bounds unset.
+            if (gmarkers != null)
             {
-                 bounds = new GBounds(gmarker);
+                 bounds = new GBounds(gmarkers);
             }
         }
 
         public void AddMarker(GMarker marker)
         {
-            if (gmarker == null)
+            if (gmarkers == null)
             {
-                this.gmarker = new List<IMapItem>();
+                this.gmarkers = new List<IMapItem>();
             }
-            gmarker.Add(marker);
-            bounds = new GBounds(gmarker);
+            gmarkers.Add(marker);
+            bounds = new GBounds(gmarkers);
         }
 
         public List<IMapItem> GMarkers
         {
             get
             {
-                return gmarker;
+                return gmarkers;
             }
         }
 
@@ -66,7 +66,7 @@ namespace ValraTix.Plus
             }
         }
 
-        private List<IMapItem> gmarker;
+        private List<IMapItem> gmarkers;
         private GBounds bounds;
     }
 }

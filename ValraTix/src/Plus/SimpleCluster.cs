@@ -82,8 +82,8 @@ namespace ValraTix.Plus
                             }
                             else if (item.GetType() == typeof(ValraTix.Impl.GPath))
                             {
-                                ValraTix.Impl.GPath pMarker = item as ValraTix.Impl.GPath;
-                                p = "&path=" + pMarker.GetUrl();
+                                ValraTix.Impl.GPath gpath = item as ValraTix.Impl.GPath;
+                                p = "&path=" + gpath.GetUrl();
                             }
                             // Items are taken in order; a later short item can still fit after a
                             // long one was dropped.

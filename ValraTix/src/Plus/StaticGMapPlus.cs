@@ -21,18 +21,18 @@ namespace ValraTix.Plus
             {
                 if (stream != null)
                 {
-                    using (System.Drawing.Image msg = System.Drawing.Image.FromStream(stream))
+                    using (System.Drawing.Image mapImage = System.Drawing.Image.FromStream(stream))
                     {
                         // The picture is copied into a fresh bitmap because an Image loaded from a
                         // stream needs that stream alive, and the stream is disposed on leaving
                         // the using block.
-                        Bitmap bmpImgMap = new Bitmap(msg.Width,msg.Height, PixelFormat.Format32bppArgb);
+                        Bitmap bmpImgMap = new Bitmap(mapImage.Width,mapImage.Height, PixelFormat.Format32bppArgb);
                         using(Graphics gPhoto   =   Graphics.FromImage(bmpImgMap))   
                         {   
                              gPhoto.InterpolationMode   =   InterpolationMode.HighQualityBicubic;   
                              gPhoto.SmoothingMode   =   SmoothingMode.HighQuality;   
                              gPhoto.CompositingQuality   =   CompositingQuality.HighQuality;   
-                             gPhoto.DrawImage(msg, 0, 0); 
+                             gPhoto.DrawImage(mapImage, 0, 0); 
                              if (this.GetItems() != null && this.GetItems().Count>0)
                              {
                                   foreach(IMapItem item in GetItems())

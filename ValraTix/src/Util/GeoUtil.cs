@@ -119,17 +119,16 @@ namespace ValraTix.Util
             double lat = map.Center.Lat;
             double lng = map.Center.Lng;
 
-            // Negative Y pixels point north, so "minLat" here is the larger latitude; GBounds
-            // sorts the two points again.
-            double minLat = adjustLatByPixel(lat, halfY * -1, zoom);
-            double maxLat = adjustLatByPixel(lat, halfY, zoom);
+            // Negative Y pixels point north; GBounds sorts the two corners into its min and max.
+            double northLat = adjustLatByPixel(lat, halfY * -1, zoom);
+            double southLat = adjustLatByPixel(lat, halfY, zoom);
 
-            double minLng = adjustLngByPixel(lng, halfX * -1, zoom);
-            double maxLng = adjustLngByPixel(lng, halfX, zoom);
+            double westLng = adjustLngByPixel(lng, halfX * -1, zoom);
+            double eastLng = adjustLngByPixel(lng, halfX, zoom);
 
-            GeoPoint pointSW = new GeoPointImpl(minLat, minLng);
-            GeoPoint pointNE = new GeoPointImpl(maxLat, maxLng);
-            return new GBounds(new List<GeoPoint>() { pointSW, pointNE });
+            GeoPoint pointNW = new GeoPointImpl(northLat, westLng);
+            GeoPoint pointSE = new GeoPointImpl(southLat, eastLng);
+            return new GBounds(new List<GeoPoint>() { pointNW, pointSE });
         }
 
         public static GeoPoint CalculateGeoPointFromXY(StaticGMap map, int zoom, PixelXY xy)

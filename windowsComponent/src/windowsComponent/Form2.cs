@@ -112,11 +112,11 @@ namespace windowsComponent
             
         }
 
-        protected void onMapDoubleClick(ValraTix.GeoPoint goint, Point point)
+        protected void onMapDoubleClick(ValraTix.GeoPoint geoPoint, Point point)
         {
-            gmap.Center = goint;
+            gmap.Center = geoPoint;
             gmap.AutoFit = false;
-            Console.WriteLine(goint.Lat+","+goint.Lng);
+            Console.WriteLine(geoPoint.Lat+","+geoPoint.Lng);
             // Reassigning the same map object is what makes the control redraw after the centre
             // changes.
             map.Gmap = gmap;
