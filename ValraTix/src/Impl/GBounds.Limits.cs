@@ -43,8 +43,7 @@ namespace ValraTix.Impl
         {
             get
             {
-                GeoPoint geoPoint = new GeoPointImpl(max_lat, max_lng);
-                return geoPoint;
+                return new GeoPointImpl(max_lat, max_lng);
             }
         }
 
@@ -55,8 +54,7 @@ namespace ValraTix.Impl
         {
             get
             {
-                GeoPoint geoPoint = new GeoPointImpl(min_lat, min_lng);
-                return geoPoint;
+                return new GeoPointImpl(min_lat, min_lng);
             }
         }
 
@@ -67,14 +65,9 @@ namespace ValraTix.Impl
         /// <returns></returns>
         public bool Contains(GeoPoint point)
         {
-            bool isContains = false;
             // The test is strict, so a point lying exactly on an edge or corner is reported as
             // outside.
-            if (point != null && max_lat > point.Lat && min_lat < point.Lat && max_lng > point.Lng && min_lng < point.Lng)
-            {
-                isContains = true;
-            }
-            return isContains;
+            return point != null && max_lat > point.Lat && min_lat < point.Lat && max_lng > point.Lng && min_lng < point.Lng;
         }
 
         /// <summary>

@@ -116,9 +116,7 @@ namespace ValraTix.Impl
                 }
                 if (response != null)
                 {
-                    Stream stream = response.GetResponseStream();
-
-                    return stream;
+                    return response.GetResponseStream();
                 }
                 else
                     return null;

@@ -50,7 +50,7 @@ namespace ValraTix.Plus
             {
                 return;
             }
-            foreach (IMapItem item in ((ValraTix.Impl.StaticGMap)_map).GetItems())
+            foreach (IMapItem item in _map.GetItems())
             {
                 // GMarker items, subclasses included, are grouped.
                 if (item.GetType() == typeof(ValraTix.Impl.GMarker) || item.GetType().IsSubclassOf(typeof(ValraTix.Impl.GMarker)))

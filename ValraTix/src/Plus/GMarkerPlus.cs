@@ -23,8 +23,8 @@ namespace ValraTix.Plus
             if (PixelXY != null)
             {
                 // Nudges the text by 72/DPI pixels, for example 0.75 at 96 DPI.
-                float x = (float)PixelXY.X + (72f / g.DpiX);
-                float y = (float)PixelXY.Y + (72f / g.DpiY);
+                float x = PixelXY.X + (72f / g.DpiX);
+                float y = PixelXY.Y + (72f / g.DpiY);
                 return new PointF(x, y);
             }
             else

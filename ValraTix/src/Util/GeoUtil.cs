@@ -35,8 +35,7 @@ namespace ValraTix.Util
 
         public static double YToLat(int Y)
         {
-            double yTemp = Y * 1.0;
-            return (System.Math.PI / 2 - 2 * System.Math.Atan(System.Math.Exp((System.Math.Round(yTemp) - OFFSET) / RADIUS)))
+            return (System.Math.PI / 2 - 2 * System.Math.Atan(System.Math.Exp((Y - OFFSET) / RADIUS)))
                 * 180 / System.Math.PI;
         }
 
@@ -48,8 +47,7 @@ namespace ValraTix.Util
 
         public static double XToLong(int X)
         {
-            double dTemp = X * 1.0;
-            return (System.Math.Round(dTemp) - OFFSET) / RADIUS * 180 / System.Math.PI;
+            return (X - OFFSET) / RADIUS * 180 / System.Math.PI;
         }
 
         public static PixelXY GeoPointToXY(GeoPoint point)
@@ -104,8 +102,7 @@ namespace ValraTix.Util
                     }
                 }
             }
-            GeoPoint point = new GeoPointImpl(lat / count, lng / count);
-            return point;
+            return new GeoPointImpl(lat / count, lng / count);
         }
 
         /// <summary>
