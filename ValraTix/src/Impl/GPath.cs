@@ -75,7 +75,7 @@ namespace ValraTix.Impl
             {
                 b.Append(param[i]);
                 if (i < param.Count - 1)
-                    b.Append("|");
+                    b.Append(Core.StaticMap.Const.PIPE_SEPARATOR);
             }
             return b.ToString();
         }

@@ -87,7 +87,7 @@ namespace ValraTix.Plus
                             }
                             // Items are taken in order; a later short item can still fit after a
                             // long one was dropped.
-                            if ((b.Length + p.Length) < 1960)
+                            if ((b.Length + p.Length) < Core.StaticMap.Const.MAX_REQUEST_CHARACTER_LENGTH)
                             {
                                 b.Append(p);
                                 this.VisibleItems.Add(item);
